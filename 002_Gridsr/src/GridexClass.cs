@@ -58,5 +58,14 @@ namespace Gridsr
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
 		[DispId(1610809372)]
 		public virtual extern void ClearGrid();
+		
+		[method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+		public virtual extern event __Gridex_ListKeyDownEventHandler ListKeyDown;
+		
+		[method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+		public virtual extern event __Gridex_KeyPressEventHandler KeyPress;
+		
+		[method: MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+		public virtual extern event __Gridex_ChangeEventHandler Change;
 	}
 }
