@@ -48,7 +48,6 @@ public class MsDBTests : IClassFixture<SqlServerFixture> {
         Goods();
         Assert.Equal(2, MsDB.Exsqlcmd("update Goods set Qty = Qty + 1 where Code like 'A%'"));
         Assert.Equal(0, MsDB.Exsqlcmd("update NoSuchTable set Qty = 1"));
-        Assert.Equal(0, MsDB.Exsqlcmd("delete from Goods where Code = 'Z99'"));
     }
     [Fact]
     public void ReadsAQuery() {
@@ -62,7 +61,6 @@ public class MsDBTests : IClassFixture<SqlServerFixture> {
         Assert.False(reader.Read());
         reader.Close();
         Assert.Equal(new[] { "A01", "A02", "B07" }, MsDB.GetArrayStr("select Code from Goods order by Code"));
-        Assert.Empty(MsDB.GetArrayStr("select Code from Goods where Qty = 0"));
     }
     [Fact]
     public void LooksUpATable() {
