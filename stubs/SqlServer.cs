@@ -128,15 +128,14 @@ namespace Stubs {
         }
         // An RPC request: only sp_executesql, whose first parameter is the statement, the second
         // its parameters' declarations, and the others the values bound by name.
-        byte[] Rpc(SqliteConnection db, byte[] data) {
+        static byte[] Rpc(SqliteConnection db, byte[] data) {
             int pos = BitConverter.ToInt32(data, 0);
-            int nameLength = BitConverter.ToUInt16(data, pos);
-            string proc = nameLength == 0xFFFF ? "#" + BitConverter.ToUInt16(data, pos + 2) : Encoding.Unicode.GetString(data, pos + 2, 2 * nameLength);
-            pos += nameLength == 0xFFFF ? 4 : 2 + 2 * nameLength;
-            if (proc != "#10" && proc != "sp_executesql") {
-                return Reply(w => Failure(w, "Only sp_executesql is answered, not " + proc, DONEPROC));
+            // SqlClient names sp_executesql by its ProcID, 10, after the name length 0xFFFF.
+            if (BitConverter.ToUInt16(data, pos) != 0xFFFF || BitConverter.ToUInt16(data, pos + 2) != 10) {
+                return Reply(w => Failure(w, "Only sp_executesql is answered", DONEPROC));
             }
-            pos += 2;
+            // then the option flags, and the parameters
+            pos += 6;
             List<string> names = new List<string>();
             List<object> values = new List<object>();
             while (pos < data.Length) {
