@@ -61,15 +61,23 @@ public class MsDBTests : IClassFixture<SqlServerFixture> {
         Assert.False(reader.Read());
         reader.Close();
         Assert.Equal(new[] { "A01", "A02", "B07" }, MsDB.GetArrayStr("select Code from Goods order by Code"));
+        Assert.Equal(ConnectionState.Closed, MsDB.Myconn.State);
+        Assert.Equal(new[] { "5", "2", "30" }, MsDB.GetArrayStr("select Qty from Goods order by Code"));
     }
     [Fact]
     public void LooksUpATable() {
         Goods();
         Assert.Equal(3, MsDB.GetCount("Goods"));
+        Assert.Equal(ConnectionState.Closed, MsDB.Myconn.State);
         Assert.Equal("B07", MsDB.Field_Max("Code", "Goods"));
+        Assert.Equal(ConnectionState.Closed, MsDB.Myconn.State);
+        Assert.Equal("30", MsDB.Field_Max("Qty", "Goods"));
         Assert.True(MsDB.RecordISTrue("A02", "Code", "Goods"));
+        Assert.Equal(ConnectionState.Closed, MsDB.Myconn.State);
         Assert.False(MsDB.RecordISTrue("A03", "Code", "Goods"));
         Assert.Equal("red ink", MsDB.GetAField("Goods", "Code", "B07", "Name"));
+        Assert.Equal(ConnectionState.Closed, MsDB.Myconn.State);
+        Assert.Equal("5", MsDB.GetAField("Goods", "Code", "A01", "Qty"));
     }
     [Fact]
     public void LooksUpAnEmptyTable() {

@@ -106,6 +106,7 @@ public class MsDB
                System.Data.SqlClient.SqlCommand m_sqlCommand=new SqlCommand("select count(*) from "+ TableName,Myconn);
                int Result=(int)m_sqlCommand.ExecuteScalar();
                m_sqlCommand.Dispose();
+               con_close();
                return Result;
         }
 
@@ -118,8 +119,9 @@ public class MsDB
                    }
                    getcon();
                    System.Data.SqlClient.SqlCommand m_sqlCommand=new SqlCommand("select max("+FieldName+") from "+ TableName,Myconn);
-                   Result=(string)m_sqlCommand.ExecuteScalar();
+                   Result=m_sqlCommand.ExecuteScalar()?.ToString();
                    m_sqlCommand.Dispose();
+                   con_close();
                    return Result;
          }
 
@@ -137,6 +139,7 @@ public class MsDB
                    m_sqlCommand.Parameters.AddWithValue("@Value",(object)Value ?? DBNull.Value);
                    int Num=(int)m_sqlCommand.ExecuteScalar();
                    m_sqlCommand.Dispose();
+                   con_close();
                    Result= Num>0;
                    return Result;
          }
@@ -153,8 +156,9 @@ public class MsDB
                    string sql="select "+resultField+" from "+TableName+" where "+wherefield+"=@whereValue";
                    System.Data.SqlClient.SqlCommand m_sqlCommand=new SqlCommand(sql,Myconn);
                    m_sqlCommand.Parameters.AddWithValue("@whereValue",(object)whereValue ?? DBNull.Value);
-                   Result=(string)m_sqlCommand.ExecuteScalar();
+                   Result=m_sqlCommand.ExecuteScalar()?.ToString();
                    m_sqlCommand.Dispose();
+                   con_close();
                    return Result;
          }
 
@@ -182,19 +186,16 @@ public class MsDB
                     {   
                         while(MyDataReader.Read())
                         {
-                            point[i] = MyDataReader.GetString(0);   
+                            point[i] = MyDataReader.GetValue(0).ToString();   
                             i=i+1;
                         }
                         return point;
                     }         
-                    catch
-                    {
-                        return point;
-                    }      
                     finally
                     {   
                         MyDataReader.Close();
                         SqlComd.Dispose();   
+                        con_close();
                     }
         }
 
