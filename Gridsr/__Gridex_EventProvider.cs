@@ -55,7 +55,7 @@ namespace Gridsr
             // A failing HRESULT surfaces as a COMException, which leaves m_ConnectionPoint null
             // and stops the add before any helper is created.
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out cp);
-            m_ConnectionPoint = (IConnectionPoint)cp;
+            m_ConnectionPoint = cp;
             // The list is created only here, so it and m_ConnectionPoint are set together and, on
             // removal of the last listener, cleared together.
             m_aEventSinkHelpers = new ArrayList();
@@ -281,8 +281,8 @@ namespace Gridsr
         /// <summary>
         /// <p> constructor</p>
         /// </summary>
-        /// <param name="contatiner">[in] connection point container of the server object</param>
-        public __Gridex_EventProvider(System.Object contatiner) { m_ConnectionPointContainer = (IConnectionPointContainer)contatiner; }
+        /// <param name="container">[in] connection point container of the server object</param>
+        public __Gridex_EventProvider(System.Object container) { m_ConnectionPointContainer = (IConnectionPointContainer)container; }
         /// <summary>
         ///<p> dispose self </p>
         /// </summary>
